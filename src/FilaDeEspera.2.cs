@@ -31,11 +31,8 @@ public class ListaDePedidos
 /// <summary>
 /// Front-desk queue: guests take fixed slots in order, backed by a stack of pregenerated requests.
 /// </summary>
-public class FilaDeEspera
+public partial class FilaDeEspera
 {
-    List<MovimentoAgent> listaDeHospedes = new List<MovimentoAgent>();
-
-    List<Vector3> listaDePosicoes = new List<Vector3>();
     List<Vector3> listaDePilhaP = new List<Vector3>();
 
     Stack<ListaDePedidos> listaDePedidos = new Stack<ListaDePedidos>();
@@ -47,18 +44,11 @@ public class FilaDeEspera
     int embaralharOrden = 0;
     
 
-    public FilaDeEspera(List<Vector3> lista)
-    {
-        listaDePosicoes = lista;
-
-        EmbaralharPedidos();
-    }
-
     public MovimentoAgent PrimeiroHospede()
     {
-        if (listaDeHospedes.Count > 0)
+        if (hospedeList.Count > 0)
         {
-            return listaDeHospedes[0];
+            return hospedeList[0];
         }
         else 
             return null;
@@ -130,13 +120,13 @@ public class FilaDeEspera
     /// </summary>
     public void RealocarTodosHospedes()
     {
-        int c = listaDeHospedes.Count;
+        int c = hospedeList.Count;
 
 
 
         for(int i = 0; i < c; i++)
         {
-            listaDeHospedes[i].MoveTo2(listaDePosicoes[i]);
+            hospedeList[i].MoveTo2(posicaoList[i]);
         }
         
         
@@ -148,12 +138,12 @@ public class FilaDeEspera
     /// </summary>
     public void AddHospede(MovimentoAgent hospedeN)
     {
-        if (listaDeHospedes.Count < listaDePosicoes.Count)
+        if (hospedeList.Count < posicaoList.Count)
         {
 
 
-            listaDeHospedes.Add(hospedeN);
-            hospedeN.MoveTo2(listaDePosicoes[pos]);
+            hospedeList.Add(hospedeN);
+            hospedeN.MoveTo2(posicaoList[pos]);
             pos++;
 
             ListaDePedidos pilhaPedido = listaDePedidos.Pop();
@@ -166,7 +156,7 @@ public class FilaDeEspera
 
     public void RetirarHospede(MovimentoAgent hospede, ListaDePedidos pedido, int quarto)
     {
-        listaDeHospedes.Remove(hospede);
+        hospedeList.Remove(hospede);
         
         RealocarTodosHospedes();
 
@@ -175,17 +165,5 @@ public class FilaDeEspera
         // Keeps pos equal to the guest count, so the next guest takes the slot just freed at the
         // end of the line.
         pos--;
-    }
-
-    public bool PrecisoAddHospede()
-    {
-        if (listaDeHospedes.Count < listaDePosicoes.Count)
-        {
-            return true;
-        }
-        else
-        {
-            return false;
-        }
     }
 }

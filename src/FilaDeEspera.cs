@@ -5,7 +5,7 @@ using UnityEngine;
 /// Guest queue where slot 0 of posicaoList is the front. An empty position list throws in the
 /// constructor.
 /// </summary>
-public class FilaDeEspera
+public partial class FilaDeEspera
 {
     List<MovimentoAgent> hospedeList;
 
@@ -18,6 +18,8 @@ public class FilaDeEspera
         posicaoEntrada = posicaoList[posicaoList.Count - 1];
 
         hospedeList = new List<MovimentoAgent>();
+
+        EmbaralharPedidos();
     }
 
     public bool PrecisoAddHospede()
@@ -27,17 +29,6 @@ public class FilaDeEspera
             return true;
         }
         return false;
-    }
-
-    /// <summary>
-    /// The guest walks to the slot matching its index. A guest past the last slot throws, so check
-    /// PrecisoAddHospede first.
-    /// </summary>
-    public void AddHospede(MovimentoAgent hospede)
-    {        
-        hospedeList.Add(hospede);
-        hospede.MoveTo(posicaoList[hospedeList.IndexOf(hospede)]);
-        
     }
 
     //Ta pegando todos os hospedes da fila e se movendo de novo
@@ -51,20 +42,9 @@ public class FilaDeEspera
         {
             MovimentoAgent firstClear = hospedeList[0];
             hospedeList.RemoveAt(0);
+            pos--;
             RealocarTodosHospedes();
             return firstClear;
-        }
-    }
-   
-
-    /// <summary>
-    /// Guest i is sent to slot i, so after the head is removed everyone steps up one slot.
-    /// </summary>
-    public void RealocarTodosHospedes()
-    {
-        for(int i = 0; i < hospedeList.Count; i++)
-        {
-            hospedeList[i].MoveTo(posicaoList[i]);
         }
     }
 }
