@@ -145,20 +145,21 @@ public class GameManager : MonoBehaviour
             dia_Text.text = dia.ToString();
             tempo = 0;
         }
-        // Months are treated as 30 days; the day then restarts at 0, so after the first month days
-        // run from 0 to 30.
+        // Months are treated as 30 days; the day then restarts at 1.
         if(dia > 30)
         {
             mes += 1;
             mes_Text.text = mes.ToString();
-            dia = 0;
+            dia = 1;
+            dia_Text.text = dia.ToString();
         }
-        // The month likewise restarts at 0 after passing 12.
+        // The month likewise restarts at 1 after passing 12.
         if (mes > 12)
         {
             ano += 1;
             ano_text.text = ano.ToString();
-            mes = 0;
+            mes = 1;
+            mes_Text.text = mes.ToString();
         }
 
         if (Input.GetKey(KeyCode.Space) || Input.GetKey(KeyCode.Keypad0))
@@ -168,6 +169,7 @@ public class GameManager : MonoBehaviour
             // Yaw follows the horizontal mouse position: x = 900 pixels gives a 90 degree
             // rotation.
             cameraPivo.transform.eulerAngles = new Vector3(cameraPivo.transform.eulerAngles.x, mousePos.x / 10, cameraPivo.transform.eulerAngles.z);
+            CameraController.instace.novaRotacao = cameraPivo.transform.rotation;
         }
     }
     public void Pause()
@@ -236,6 +238,7 @@ public class GameManager : MonoBehaviour
     {
         // With a step of 5, Lerp clamps t to 1, so the camera pivot jumps straight to the target.
         cameraPivo.transform.position = Vector3.Lerp(cameraPivo.transform.position, hall.transform.position, velocidadeCamera);
+        CameraController.instace.novaPosicao = cameraPivo.transform.position;
         Camera.main.orthographicSize = 10.05f;
     }
     public void QuartosScream()
@@ -263,6 +266,7 @@ public class GameManager : MonoBehaviour
         {
             cameraPivo.transform.position = Vector3.Lerp(cameraPivo.transform.position, quarto104.transform.position, velocidadeCamera);
         }
+        CameraController.instace.novaPosicao = cameraPivo.transform.position;
 
         
 
@@ -310,16 +314,11 @@ public class GameManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Stores the price of the item picked in the shop; if the player cannot afford it, the
-    /// previous price is kept.
+    /// Stores the price of the item picked in the shop; ComprarMovel checks it against money.
     /// </summary>
     public void ValorMovel(int valor_Movel)
     {
-        if(dinheiro >= valor_Movel)
-        {
-            valorAtualMovel = valor_Movel;
-        }
-        
+        valorAtualMovel = valor_Movel;
     }
 
     /// <summary>

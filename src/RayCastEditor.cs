@@ -58,10 +58,7 @@ public class RayCastEditor : MonoBehaviour
             if (Input.GetKeyDown(KeyCode.X))
             {
                 PleaceableObject pleaceableObjectScript = _selection.GetComponent<PleaceableObject>();
-                int num = BuildingSystem.current.VerificarQuarto(pleaceableObjectScript);
-                Quartos.current.RemoveObject(pleaceableObjectScript.nameObject, num);
                 BuildingSystem.current.IsBuilding = false;
-                BuildingSystem.current.RemoveArea(pleaceableObjectScript);
                 Destroy(pleaceableObjectScript.gameObject);
                 isEditing = false;
                 // Destroy takes effect at the end of the frame, so the refund can still read
