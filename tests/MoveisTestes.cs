@@ -50,7 +50,8 @@ public class MoveisTestes
         Jogo.Comprar("CamaSolteiro", 0, 10);
         Jogo.Comprar("CamaSolteiro", 2, 10);
 
-        Jogo.Fazer(Jogo.Mouse(2, 10), "click 0", Jogo.Mouse(4, 12), "click 0");
+        Jogo.Fazer(Jogo.Mouse(2, 10), "click 0", "click 1", Jogo.Mouse(4, 12), "click 0");
+        Assert.Equal(90f, Jogo.Moveis()[1].transform.eulerAngles.y, 1);
         Assert.Equal(new[] { "CamaSolteiro", "CamaSolteiro" }, Quartos.current.objectsInRoom1);
         Jogo.Perto(new Vector3(4.5f, 0, 12.5f), Jogo.Moveis()[1].transform.position);
         Assert.Equal(1800, GameManager.instance.dinheiro);
