@@ -9,7 +9,7 @@ public class HospedesTestes
 
     static bool Reage(GameObject hospede, MovimentoAgent.Reacoes reacao)
     {
-        return hospede.GetComponent<MovimentoAgent>().reacoes_GO[(int)reacao].activeSelf;
+        return hospede.GetComponent<MovimentoAgent>().reacoes_GO[(int)reacao].activeInHierarchy;
     }
 
     static bool NoBalcao(GameObject hospede) => Vector3.Distance(hospede.transform.position, balcao) < 0.01f;

@@ -60,8 +60,6 @@ namespace UnityEngine
             this.y = y;
             this.z = z;
         }
-
-        public override string ToString() => $"({x}, {y}, {z})";
     }
 
     public struct Vector2
@@ -231,8 +229,6 @@ namespace UnityEngine
             this.b = b;
             this.a = a;
         }
-
-        public override string ToString() => FormattableString.Invariant($"RGBA({r:0.###}, {g:0.###}, {b:0.###}, {a:0.###})");
     }
 
     public struct BoundsInt

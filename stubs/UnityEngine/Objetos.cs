@@ -86,8 +86,6 @@ namespace UnityEngine
             Motor.raizes.Add(this);
         }
 
-        public bool activeSelf => ativo;
-
         public bool activeInHierarchy => ativo && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
         public void SetActive(bool value)
