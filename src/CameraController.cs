@@ -50,6 +50,7 @@ public class CameraController : MonoBehaviour
         if(seguirTransform != null)
         {
             transform.position = seguirTransform.position;
+            novaPosicao = seguirTransform.position;
         }
         else
         {

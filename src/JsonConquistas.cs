@@ -8,7 +8,7 @@ public class JsonConquistas
 {
     private string path = Application.persistentDataPath + "/AchievementsBraberia.json";
 
-    public List<Achievement> conquistasLista;
+    public List<Achievement> conquistasLista = new List<Achievement>();
     
     public void SalvarInfo()
     {
@@ -28,8 +28,7 @@ public class JsonConquistas
     public void AdicionarConquista(string nome, string description, int howmany, bool isDone)
     {
         Achievement c1 = new Achievement();
-        // GerarConquista returns a new object and leaves c1 unchanged.
-        c1.GerarConquista(nome, description, howmany, isDone);
+        conquistasLista.Add(c1.GerarConquista(nome, description, howmany, isDone));
     }
     
 }

@@ -129,6 +129,8 @@ public class HotelTestes
         Jogo.Perto(rig.seguirTransform.position, pivo.position);
         Jogo.Fazer("key Space");
         Assert.Null(rig.seguirTransform);
+        Jogo.Fazer("wait 2");
+        Jogo.Perto(Jogo.Objeto("Quarto103").transform.position, pivo.position);
     }
 
     [Fact]
