@@ -60,9 +60,8 @@ public class Balcao : MonoBehaviour
     {
         pedido_Cs.GerarPedido();
         // Each order is appended, and EscolhaQuarto always serves the last one.
-        ListaDePedidos x = new ListaDePedidos(pedido_Cs.noites, pedido_Cs.valor, pedido_Cs.camasS, 
-            pedido_Cs.camasC, pedido_Cs.nivelRequisitos, pedido_Cs.requisitos.ToString());
-        listaDePedidos.Add(x);
+        listaDePedidos.Add(new ListaDePedidos(pedido_Cs.noites, pedido_Cs.valor, pedido_Cs.camasS, 
+            pedido_Cs.camasC, pedido_Cs.nivelRequisitos, pedido_Cs.requisitos.ToString()));
     }
     public void PassarInstrução(bool pedido)
     {

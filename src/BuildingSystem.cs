@@ -132,8 +132,7 @@ public class BuildingSystem : MonoBehaviour
     public Vector3 SnapCoordinateToGrid(Vector3 position)
     {
         Vector3Int cellPosition = gridLayout.WorldToCell(position);
-        position = grid.GetCellCenterWorld(cellPosition);
-        return position;
+        return grid.GetCellCenterWorld(cellPosition);
     }
 
     /// <summary>
@@ -288,35 +287,29 @@ public class BuildingSystem : MonoBehaviour
     /// </summary>
     public int VerificarQuarto(PleaceableObject PO)
     {
-        int numero = 0;
         if (PO.tileObject == room1_Tile)
         {
-            numero = 1;
-            return numero;
+            return 1;
         }
         else if (PO.tileObject == room2_Tile)
         {
-            numero = 2;
-            return numero;
+            return 2;
         }
         else if (PO.tileObject == room3_Tile)
         {
-            numero = 3;
-            return numero;
+            return 3;
         }
         else if (PO.tileObject == room4_Tile)
         {
-            numero = 4;
-            return numero;
+            return 4;
         }
         else if(PO.tileObject == hall_Tile)
         {
-            numero = -1;
-            return numero;
+            return -1;
         }
         else
         {
-            return numero;
+            return 0;
         }
     }
     #endregion

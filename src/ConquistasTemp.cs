@@ -21,18 +21,10 @@ public class ConquistasTemp
     {
         if(!File.Exists(path))
         {
-            Conquest c1 = new Conquest();
-            c1 = c1.RetornarNovo("BigMistake", false);
-            conquista.Add(c1);
-            Conquest c2 = new Conquest();
-            c2 = c2.RetornarNovo("OneTask", false);
-            conquista.Add(c2);
-            Conquest c3 = new Conquest();
-            c3 = c3.RetornarNovo("Rich", false);
-            conquista.Add(c3);
-            Conquest c4 = new Conquest();
-            c4 = c4.RetornarNovo("Zerou", false);
-            conquista.Add(c4);
+            conquista.Add(new Conquest().RetornarNovo("BigMistake", false));
+            conquista.Add(new Conquest().RetornarNovo("OneTask", false));
+            conquista.Add(new Conquest().RetornarNovo("Rich", false));
+            conquista.Add(new Conquest().RetornarNovo("Zerou", false));
             SaveData(conquista);
         }
     }

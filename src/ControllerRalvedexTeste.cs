@@ -27,7 +27,6 @@ public class ControllerRalvedexTeste : MonoBehaviour
         {
             print("d");
             ach = new ConquistasTemp();
-            Conquest con = new Conquest();
             ach.LoadData(ref TempConqLista);
             foreach (Conquest conq in TempConqLista)
             {

@@ -74,7 +74,7 @@ public partial class FilaDeEspera
         // room.
         string requisito = "null";
 
-        switch ((int)Random.Range(0, 3))
+        switch (Random.Range(0, 3))
         {
             case 0:
                 
@@ -90,12 +90,9 @@ public partial class FilaDeEspera
 
         }
         
-                ListaDePedidos lista = new ListaDePedidos(noites, valor, camasS, camasC, contRequisito,requisito);
-               listaDePedidos.Push(lista);
+        listaDePedidos.Push(new ListaDePedidos(noites, valor, camasS, camasC, contRequisito,requisito));
 
-        int n = Random.Range(0, 3);
-
-        return n;
+        return Random.Range(0, 3);
         
     }
 
@@ -146,11 +143,10 @@ public partial class FilaDeEspera
             hospedeN.MoveTo2(posicaoList[pos]);
             pos++;
 
-            ListaDePedidos pilhaPedido = listaDePedidos.Pop();
-            int n = RetornarPilha();
+            listaDePedidos.Pop();
             // The returned code is 0 to 2, so only 1 triggers a reaction (AGUARDANDO); 0 and 2
             // leave it as it is.
-            hospedeN.TrocarReacao(n);
+            hospedeN.TrocarReacao(RetornarPilha());
         }
     }
 

@@ -45,14 +45,13 @@ public class Achievement
 
     public Achievement GerarConquista(string name, string description, int howMany, bool isDone)
     {
-        Achievement novaConquista = new Achievement
+        return new Achievement
         {
             name = name,
             description = description,
             howMany = howMany,
             isDone = isDone
         };
-        return novaConquista;
         
     }
 }
