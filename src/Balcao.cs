@@ -71,7 +71,7 @@ public class Balcao : MonoBehaviour
         }
         else
         {
-            hospede_Cs.TrocarReacao(4);
+            hospede_Cs.TrocarReacao(MovimentoAgent.Reacoes.TRISTE);
             // GetPrimeiroDaFila removes the queue head and moves the rest forward, so this call
             // both dispatches and dequeues.
             GameManager.instance.filaEsperando.GetPrimeiroDaFila().MoveTo(saida_Go.transform.position);
