@@ -10,18 +10,18 @@ using Random = UnityEngine.Random;
 /// </summary>
 public class ListaDePedidos
 {
-    public int listaDeNoites;
-    public int listaDeValores;
-    public int listaDeCamasS;
-    public int listaDeCamasC;
+    public int noites;
+    public int valor;
+    public int camasS;
+    public int camasC;
     public int contRequisito;
     public string requisito;
     public ListaDePedidos(int noites, int valor, int camasS, int camasC, int Crequisitos, string Requisito)
     {
-        listaDeNoites = noites;
-        listaDeValores = valor;
-        listaDeCamasS = camasS;
-        listaDeCamasC = camasC;
+        this.noites = noites;
+        this.valor = valor;
+        this.camasS = camasS;
+        this.camasC = camasC;
         contRequisito = Crequisitos;
         requisito = Requisito;
     }

@@ -127,7 +127,7 @@ public class MovimentoAgent : MonoBehaviour
         pedidoAceito = true;
 
         // Stay length = day length times nights: with 10-second days, 3 nights is 30 seconds.
-        tempoEstadia = GameManager.instance.maxTempoDoDia * pedido.listaDeNoites;
+        tempoEstadia = GameManager.instance.maxTempoDoDia * pedido.noites;
         contTempoEstadia = tempoEstadia;
 
 
@@ -136,8 +136,8 @@ public class MovimentoAgent : MonoBehaviour
         // aqui ve se tem a quantidade de movelis demandados no quarto disponivel. se sim ele ganha e calcula uma estadia
         if
         (
-            Quartos.current.VerifyObjects("CamaSolteiro", pedido.listaDeCamasS, "BedRoom", quarto) &&
-            Quartos.current.VerifyObjects("CamaCasal", pedido.listaDeCamasC, "BedRoom", quarto) &&
+            Quartos.current.VerifyObjects("CamaSolteiro", pedido.camasS, "BedRoom", quarto) &&
+            Quartos.current.VerifyObjects("CamaCasal", pedido.camasC, "BedRoom", quarto) &&
             Quartos.current.VerifyObjects(pedido.requisito, pedido.contRequisito, "BedRoom", quarto)
         )
         {
@@ -177,7 +177,7 @@ public class MovimentoAgent : MonoBehaviour
         MoveTo(saida_GameObject.transform.position);
         
         GameManager.instance.estrelas += Random.Range(1, 6);
-        GameManager.instance.dinheiro += pedido.listaDeValores;
+        GameManager.instance.dinheiro += pedido.valor;
         Hud.hudInstance.AtualizarDinheiro();
         Hud.hudInstance.AtualizarEstrelas();
         Balcao.instaceBalcao.quartosLivres[quarto] = true;
